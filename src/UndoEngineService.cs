@@ -41,9 +41,10 @@ namespace OSControl.Editor
 
         protected override void AddUndoUnit(UndoUnit unit)
         {
-            // A new unit does not clear the redo stack, so old redo entries stay after further
-            // edits.
+            // A new unit empties the redo stack, so only what was undone since the last edit can
+            // be redone.
             undoStack.Push(unit);
+            redoStack.Clear();
         }
     }
 }

@@ -49,5 +49,16 @@ namespace OSControl.Editor.Tests
             }
             Assert.Equal("OscForm1", Designs.Names(surface));
         }
+
+        [Fact]
+        public void RedoAfterANewEditChangesNothing()
+        {
+            Designs.Add(surface, typeof(Fader));
+            surface.UndoAction();
+            Assert.Equal("OscForm1", Designs.Names(surface));
+            Designs.Add(surface, typeof(Knob));
+            surface.RedoAction();
+            Assert.Equal("OscForm1 Knob1(OscForm1)", Designs.Names(surface));
+        }
     }
 }
