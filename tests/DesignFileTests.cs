@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,7 +17,7 @@ namespace OSControl.Editor.Tests
             foreach (Control control in Designs.Host(surface).Container.Components)
             {
                 text += string.Format("{0} {1} {2} '{3}' {4};", control.GetType().Name, control.Site.Name,
-                    control.Parent.Site?.Name, control.Text, control.Bounds);
+                    (control.Parent.Site as INestedSite)?.FullName ?? control.Parent.Site?.Name, control.Text, control.Bounds);
             }
             return text;
         }
@@ -31,7 +33,9 @@ namespace OSControl.Editor.Tests
             Control fader = Designs.Add(surface, typeof(Fader));
             Control group = Designs.Add(surface, typeof(GroupBox));
             group.Controls.Add(fader);
-            Designs.Add(surface, typeof(OSControl.Common.Controls.Button)).Text = "Play & <stop>";
+            SplitContainer split = (SplitContainer)Designs.Add(surface, typeof(SplitContainer));
+            split.Panel2.Controls.Add(Designs.Add(surface, typeof(OSControl.Common.Controls.Button)));
+            split.Panel2.Controls[0].Text = "Play & <stop>";
             Designs.Add(surface, typeof(Knob)).SetBounds(10, 200, 60, 40);
             Designs.Host(surface).RootComponent.Site.Name = "Mixer";
             ((Form)Designs.Host(surface).RootComponent).Text = "My mixer";

@@ -33,6 +33,14 @@ namespace OSControl.Common.Serialization
                 control.Text = element.Text;
                 control.Bounds = new Rectangle(element.X, element.Y, element.Width, element.Height);
                 controls[element.Name] = control;
+                foreach (Control child in control.Controls)
+                {
+                    // Nested controls, such as a SplitContainer's panels, come with their control.
+                    if (child.Site is INestedSite)
+                    {
+                        controls[((INestedSite)child.Site).FullName] = child;
+                    }
+                }
             }
             foreach (OSControlElement element in oscForm.Controls)
             {
@@ -64,7 +72,7 @@ namespace OSControl.Common.Serialization
                 OSControlElement element = new OSControlElement();
                 element.Type = control.GetType().FullName;
                 element.Name = component.Site.Name;
-                element.Parent = control.Parent.Site.Name;
+                element.Parent = NameOf(control.Parent.Site);
                 element.Text = control.Text;
                 element.X = control.Left;
                 element.Y = control.Top;
@@ -73,6 +81,16 @@ namespace OSControl.Common.Serialization
                 oscForm.Controls.Add(element);
             }
             return oscForm;
+        }
+
+        /// <summary>
+        /// A control nested in another, such as a SplitContainer's panel, goes by its full name,
+        /// for example SplitContainer1.Panel1.
+        /// </summary>
+        private static string NameOf(ISite site)
+        {
+            INestedSite nested = site as INestedSite;
+            return nested == null ? site.Name : nested.FullName;
         }
     }
 }
