@@ -107,6 +107,31 @@ namespace OSControl.Editor
                 }));
             };
             propertyGrid.SelectedObject = host.RootComponent;
+
+            // Mono's designer takes no toolbox item dropped on the design, so the form takes it.
+            Control root = (Control)host.RootComponent;
+            DragEventHandler allowToolboxItem = (sender, e) =>
+            {
+                if (toolBox.IsToolboxItem(e.Data))
+                {
+                    e.Effect = DragDropEffects.Copy;
+                }
+            };
+            root.DragEnter += allowToolboxItem;
+            root.DragOver += allowToolboxItem;
+            root.DragDrop += (sender, e) =>
+            {
+                if (toolBox.IsToolboxItem(e.Data))
+                {
+                    IComponent[] components = toolBox.DeserializeToolboxItem(e.Data).CreateComponents(host);
+                    foreach (Control control in components)
+                    {
+                        control.Location = root.PointToClient(new Point(e.X, e.Y));
+                        root.Controls.Add(control);
+                    }
+                    selection.SetSelectedComponents(components);
+                }
+            };
             return true;
         }
 
