@@ -6,6 +6,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
+using OSControl.Common.Serialization;
 
 namespace OSControl.Editor
 {
@@ -158,7 +159,7 @@ namespace OSControl.Editor
                 Control control = e.Component as Control;
                 if (control != null && control.Parent != null && control.Parent.Site != null)
                 {
-                    parents[control.Site.Name] = control.Parent.Site.Name;
+                    parents[control.Site.Name] = FormFactory.NameOf(control.Parent.Site);
                 }
             };
             changes.ComponentAdded += (sender, e) =>
@@ -166,10 +167,30 @@ namespace OSControl.Editor
                 string parent;
                 if (undoEngine.UndoInProgress && parents.TryGetValue(e.Component.Site.Name, out parent))
                 {
-                    ((Control)host.Container.Components[parent]).Controls.Add((Control)e.Component);
+                    Find((Control)host.RootComponent, parent)?.Controls.Add((Control)e.Component);
                 }
             };
             return surface;
+        }
+
+        /// <summary>
+        /// The control of that name among the control and all the controls in it, or null.
+        /// </summary>
+        private static Control Find(Control control, string name)
+        {
+            if (control.Site != null && FormFactory.NameOf(control.Site) == name)
+            {
+                return control;
+            }
+            foreach (Control child in control.Controls)
+            {
+                Control found = Find(child, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         private void OpenFile()

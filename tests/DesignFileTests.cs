@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
@@ -17,7 +16,7 @@ namespace OSControl.Editor.Tests
             foreach (Control control in Designs.Host(surface).Container.Components)
             {
                 text += string.Format("{0} {1} {2} '{3}' {4};", control.GetType().Name, control.Site.Name,
-                    (control.Parent.Site as INestedSite)?.FullName ?? control.Parent.Site?.Name, control.Text, control.Bounds);
+                    Designs.ParentName(control), control.Text, control.Bounds);
             }
             return text;
         }

@@ -39,6 +39,15 @@ namespace OSControl.Editor.Tests
         }
 
         /// <summary>
+        /// The name of the control that a control sits in, a SplitContainer's panel by its full name.
+        /// </summary>
+        public static string ParentName(Control control)
+        {
+            ISite site = control.Parent?.Site;
+            return (site as INestedSite)?.FullName ?? site?.Name;
+        }
+
+        /// <summary>
         /// The names of the design's components, each control but the form with the control it sits in.
         /// </summary>
         public static string Names(DesignerSurface surface)
@@ -48,7 +57,7 @@ namespace OSControl.Editor.Tests
             {
                 if (component != Host(surface).RootComponent)
                 {
-                    names += string.Format(" {0}({1})", component.Site.Name, ((Control)component).Parent?.Site?.Name);
+                    names += string.Format(" {0}({1})", component.Site.Name, ParentName((Control)component));
                 }
             }
             return names;

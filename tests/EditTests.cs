@@ -31,19 +31,20 @@ namespace OSControl.Editor.Tests
         [Fact]
         public void DeleteUndoAndRedoKeepTheControlInItsParent()
         {
-            Control group = Designs.Add(surface, typeof(GroupBox));
+            Designs.Add(surface, typeof(SplitContainer));
+            SplitContainer split = (SplitContainer)Designs.Add(surface, typeof(SplitContainer));
             Control fader = Designs.Add(surface, typeof(Fader));
-            group.Controls.Add(fader);
+            split.Panel2.Controls.Add(fader);
             Designs.Select(surface, fader);
             surface.DeleteSelectedControl();
-            Assert.Equal("OscForm1 GroupBox1(OscForm1)", Designs.Names(surface));
+            Assert.Equal("OscForm1 SplitContainer1(OscForm1) SplitContainer2(OscForm1)", Designs.Names(surface));
             surface.UndoAction();
-            Assert.Equal("OscForm1 GroupBox1(OscForm1) Fader1(GroupBox1)", Designs.Names(surface));
+            Assert.Equal("OscForm1 SplitContainer1(OscForm1) SplitContainer2(OscForm1) Fader1(SplitContainer2.Panel2)", Designs.Names(surface));
             surface.RedoAction();
-            Assert.Equal("OscForm1 GroupBox1(OscForm1)", Designs.Names(surface));
+            Assert.Equal("OscForm1 SplitContainer1(OscForm1) SplitContainer2(OscForm1)", Designs.Names(surface));
 
             // Undo goes back to the design as it was loaded, and no further.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 10; i++)
             {
                 surface.UndoAction();
             }

@@ -87,7 +87,7 @@ namespace OSControl.Common.Serialization
         /// A control nested in another, such as a SplitContainer's panel, goes by its full name,
         /// for example SplitContainer1.Panel1.
         /// </summary>
-        private static string NameOf(ISite site)
+        public static string NameOf(ISite site)
         {
             INestedSite nested = site as INestedSite;
             return nested == null ? site.Name : nested.FullName;
