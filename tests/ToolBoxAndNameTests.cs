@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Linq;
+using System.Windows.Forms;
 using OSControl.Common.Controls;
 using Xunit;
 
@@ -21,6 +22,19 @@ namespace OSControl.Editor.Tests
                 toolBox.GetToolboxItems("Windows Controls").Cast<ToolboxItem>().Select(item => item.DisplayName));
             Assert.Equal(11, toolBox.GetToolboxItems().Count);
             Assert.Empty(toolBox.GetToolboxItems("Other"));
+            Assert.Null(toolBox.GetSelectedToolboxItem());
+            Assert.Null(toolBox.SelectedCategory);
+
+            TreeView tree = (TreeView)((Control)toolBox).Controls[0];
+            tree.SelectedNode = tree.Nodes[1].Nodes[0];
+            ToolboxItem label = toolBox.GetSelectedToolboxItem();
+            Assert.Equal("Label", label.DisplayName);
+            Assert.Equal("Windows Controls", toolBox.SelectedCategory);
+            // A drag carries the item as the toolbox serializes it.
+            Assert.Same(label, toolBox.DeserializeToolboxItem(toolBox.SerializeToolboxItem(label)));
+            toolBox.SelectedToolboxItemUsed();
+            Assert.Null(toolBox.GetSelectedToolboxItem());
+            tree.SelectedNode = tree.Nodes[0];
             Assert.Null(toolBox.GetSelectedToolboxItem());
             Assert.Null(toolBox.SelectedCategory);
         }
