@@ -38,7 +38,7 @@ namespace OSControl.Common.Serialization
                     // Nested controls, such as a SplitContainer's panels, come with their control.
                     if (child.Site is INestedSite)
                     {
-                        controls[((INestedSite)child.Site).FullName] = child;
+                        controls[NameOf(child.Site)] = child;
                     }
                 }
             }
