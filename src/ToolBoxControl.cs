@@ -212,9 +212,7 @@ namespace OSControl.Editor {
             System.Collections.IList list = new System.Collections.ArrayList();
 
             if (TrVwControls.Nodes.Count > 0) {
-                TreeNode tvNode;
-                foreach (TreeNode temp in TrVwControls.Nodes) {
-                    tvNode = (TreeNode)temp;
+                foreach (TreeNode tvNode in TrVwControls.Nodes) {
                     // Categories match case-insensitively. If no category matches, the result is
                     // an empty collection.
                     if (string.Compare(tvNode.Text, category, true) == 0) {
@@ -252,9 +250,7 @@ namespace OSControl.Editor {
         public ToolboxItemCollection GetToolboxItems() {
             System.Collections.IList list = new System.Collections.ArrayList();
             if (TrVwControls.Nodes.Count > 0) {
-                TreeNode tvNode;
-                foreach (TreeNode temp in TrVwControls.Nodes) {
-                    tvNode = (TreeNode)temp;
+                foreach (TreeNode tvNode in TrVwControls.Nodes) {
 
                     // Add all the tool box controls in all catagories...
                     foreach (TreeNode control in tvNode.Nodes) {
@@ -410,7 +406,7 @@ namespace OSControl.Editor {
                 // The DataObject stores the item under its type's format, which is the same format
                 // DeserializeToolboxItem reads back with GetData(typeof(ToolboxItem)). A null item
                 // gives a null result.
-                obj = (object)new DataObject(toolboxItem);
+                obj = new DataObject(toolboxItem);
             }
             return obj;
         }
@@ -477,11 +473,11 @@ namespace OSControl.Editor {
             ToolboxItem tbtool = new ToolboxItem(control);
 
             // This links the embedded resource picture to the correct type of control...
-            var main = Assembly.GetAssembly(typeof(IOscControl));
+            var controlsAssembly = Assembly.GetAssembly(typeof(IOscControl));
             // Images are read from the assembly that defines IOscControl, so every resource name
             // in both dictionaries must be a full manifest resource name in that assembly. A name
             // that is not found there makes the image load throw, and the toolbox is left unbuilt.
-            Image toolBoxImage = Image.FromStream(main.GetManifestResourceStream(image));
+            Image toolBoxImage = Image.FromStream(controlsAssembly.GetManifestResourceStream(image));
 
             if (toolBoxImage != null) {
                 ImgLstTree.Images.Add(control.ToString(), toolBoxImage);
