@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
@@ -37,8 +36,7 @@ namespace OSControl.Editor
                 // The ComponentSerializationService must be registered with the provider; if it is
                 // absent, srv is null and the next line throws.
                 ComponentSerializationService srv = serviceProvider.GetService(typeof(ComponentSerializationService)) as ComponentSerializationService;
-                ICollection result = srv.Deserialize(store);
-                return result;
+                return srv.Deserialize(store);
             }
             return new Object[0];
         }
