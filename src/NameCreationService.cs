@@ -62,12 +62,12 @@ namespace OSControl.Editor {
             // For example, Fader3 and Fader5 give "Fader2", while Fader1 and Fader3 give "Fader4".
             // Gaps above the lowest number are never filled.
             if (nMin > 1) {
-                int maxmax=nMin-1;
-                return dataType.Name + maxmax.ToString();
+                int nextId=nMin-1;
+                return dataType.Name + nextId.ToString();
             }
             else {
-                int maxmax=nMax+1;
-                return dataType.Name + maxmax.ToString();
+                int nextId=nMax+1;
+                return dataType.Name + nextId.ToString();
             }
         }
 
